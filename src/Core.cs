@@ -30,3 +30,5 @@ public sealed record SearchSnapshot(
     bool IsComplete,
     bool IsTruncated,
     string? Error);
+
+public sealed record NavigationState(string? FolderPath, string Query, IReadOnlyList<string>? SelectedFilePaths);
